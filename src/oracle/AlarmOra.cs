@@ -56,9 +56,8 @@ namespace CameraDb.oracle
         private const string SQL_INSERT_ALARM_RECORD = "INSERT INTO PG_ALARM (ID, ALARM_DATE, ALARM_VALUE, DESCRIPTION, ALARMDEVID, ALARMTYPEID, ACTIVE, ALARM_GRADE, LOG_TIME, LOG_DESC) VALUES  (SEQ_PG_ALARM_ID.NEXTVAL, :ALARM_DATE, :ALARM_VALUE, :DESCRIPTION, :ALARMDEVID, :ALARMTYPEID, :ACTIVE, :ALARM_GRADE, :LOG_TIME, :LOG_DESC)";
 
         /// <summary>
-        /// Order matters: the clearing update runs before the transaction begins, so it is not part
-        /// of it. If the insert then fails and rolls back, the earlier alarms stay inactive and no
-        /// new alarm replaces them.
+        /// The clearing update and the insert run in one transaction. If the insert fails, the
+        /// rollback also undoes the update, so the earlier alarms stay active.
         /// </summary>
         public void insert(Alarm alarm)
         {
@@ -68,10 +67,8 @@ namespace CameraDb.oracle
                 try
                 {
                     conn.Open();
-                    // Runs on the same open connection but outside any transaction. A failure here
-                    // leaves transaction null, so nothing is rolled back.
-                    updateAlarm(alarm, conn);
                     transaction = conn.BeginTransaction();
+                    updateAlarm(alarm, conn, transaction);
                     OracleParameter[] parms = GetAdapterParameters();
                     SetAdapterParameters(parms, alarm);
                     // ID comes from SEQ_PG_ALARM_ID.NEXTVAL, so callers never supply it. USERID is
@@ -93,12 +90,12 @@ namespace CameraDb.oracle
 
         /// <summary>
         /// Fills the array from GetAdapterParameters by position. Index 0 through 8 must match the
-        /// order of the placeholders there. A null member is sent as DBNull, so the column is
-        /// stored as NULL.
+        /// order of the placeholders there. A null member, or a date left at DateTime.MinValue, is
+        /// sent as DBNull, so the column is stored as NULL.
         /// </summary>
         private void SetAdapterParameters(OracleParameter[] parms, Alarm alarm)
         {
-            if (alarm.ALARM_DATE != null)
+            if (alarm.ALARM_DATE != DateTime.MinValue)
             {
                 parms[0].Value = alarm.ALARM_DATE;
             }
@@ -154,7 +151,7 @@ namespace CameraDb.oracle
             {
                 parms[6].Value = DBNull.Value;
             }
-            if (alarm.LOG_TIME != null)
+            if (alarm.LOG_TIME != DateTime.MinValue)
             {
                 parms[7].Value = alarm.LOG_TIME;
             }
@@ -195,17 +192,20 @@ namespace CameraDb.oracle
         }
 
         /// <summary>
-        /// Marks every alarm of this device with active = 1 as inactive. Zero matching rows is
-        /// fine. The command is not disposed here.
+        /// Marks every alarm of this device with active = 1 as inactive, inside the insert's
+        /// transaction. Zero matching rows is fine.
         /// </summary>
-        private static void updateAlarm(Alarm alarm, OracleConnection conn)
+        private static void updateAlarm(Alarm alarm, OracleConnection conn, OracleTransaction transaction)
         {
             string strSQL = "update PG_ALARM set active = 0 where ALARMDEVID = :ALARMDEVID and active = 1";
-            OracleCommand use = new OracleCommand(strSQL, conn);
-            // The value is bound as is. If ALARMDEVID is null, nothing is mapped to DBNull here,
-            // unlike the insert.
-            use.Parameters.Add(new OracleParameter(":ALARMDEVID", OracleType.Number)).Value = alarm.ALARMDEVID;
-            use.ExecuteNonQuery();
+            using (OracleCommand use = new OracleCommand(strSQL, conn))
+            {
+                use.Transaction = transaction;
+                // The value is bound as is. If ALARMDEVID is null, nothing is mapped to DBNull here,
+                // unlike the insert.
+                use.Parameters.Add(new OracleParameter(":ALARMDEVID", OracleType.Number)).Value = alarm.ALARMDEVID;
+                use.ExecuteNonQuery();
+            }
         }
     }
 }

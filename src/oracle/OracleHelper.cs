@@ -18,9 +18,11 @@ namespace CameraDb.oracle
         /// </summary>
         public static int ExecuteNonQuery(OracleTransaction trans, CommandType cmdType, string cmdText, params OracleParameter[] commandParameters)
         {
-            OracleCommand cmd = PrepareCommand(trans.Connection, cmdType, cmdText, commandParameters);
-            cmd.Transaction = trans;
-            return cmd.ExecuteNonQuery();
+            using (OracleCommand cmd = PrepareCommand(trans.Connection, cmdType, cmdText, commandParameters))
+            {
+                cmd.Transaction = trans;
+                return cmd.ExecuteNonQuery();
+            }
         }
 
         /// <summary>

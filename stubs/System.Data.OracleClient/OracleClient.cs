@@ -114,7 +114,7 @@ namespace System.Data.OracleClient
         }
     }
 
-    public sealed class OracleCommand
+    public sealed class OracleCommand : IDisposable
     {
         private static readonly Regex NextVal = new Regex(@"\b(\w+)\.NEXTVAL\b", RegexOptions.IgnoreCase);
 
@@ -147,6 +147,11 @@ namespace System.Data.OracleClient
         public OracleDataReader ExecuteReader(CommandBehavior behavior)
         {
             return new OracleDataReader(Inner.ExecuteReader(behavior));
+        }
+
+        public void Dispose()
+        {
+            Inner.Dispose();
         }
     }
 
