@@ -73,7 +73,7 @@ namespace CameraDb.oracle
                     SetAdapterParameters(parms, alarm);
                     // ID comes from SEQ_PG_ALARM_ID.NEXTVAL, so callers never supply it. USERID is
                     // not in the column list, so it is left to the table default.
-                    OracleHelper.ExecuteNonQuery(transaction, CommandType.Text, "INSERT INTO PG_ALARM (ID, ALARM_DATE, ALARM_VALUE, DESCRIPTION, ALARMDEVID, ALARMTYPEID, ACTIVE, ALARM_GRADE, LOG_TIME, LOG_DESC) VALUES  (SEQ_PG_ALARM_ID.NEXTVAL, :ALARM_DATE, :ALARM_VALUE, :DESCRIPTION, :ALARMDEVID, :ALARMTYPEID, :ACTIVE, :ALARM_GRADE, :LOG_TIME, :LOG_DESC)", parms);
+                    OracleHelper.ExecuteNonQuery(transaction, CommandType.Text, SQL_INSERT_ALARM_RECORD, parms);
                     transaction.Commit();
                 }
                 catch (Exception ex)
@@ -176,17 +176,17 @@ namespace CameraDb.oracle
         /// </summary>
         private static OracleParameter[] GetAdapterParameters()
         {
-            OracleParameter[] parms = new OracleParameter[9]
+            OracleParameter[] parms = new OracleParameter[]
             {
-                new OracleParameter(":ALARM_DATE", OracleType.DateTime),
-                new OracleParameter(":ALARM_VALUE", OracleType.VarChar, 255),
-                new OracleParameter(":DESCRIPTION", OracleType.VarChar, 255),
-                new OracleParameter(":ALARMDEVID", OracleType.Number, 19),
-                new OracleParameter(":ALARMTYPEID", OracleType.Number, 19),
-                new OracleParameter(":ACTIVE", OracleType.Int32),
-                new OracleParameter(":ALARM_GRADE", OracleType.VarChar, 255),
-                new OracleParameter(":LOG_TIME", OracleType.DateTime),
-                new OracleParameter(":LOG_DESC", OracleType.VarChar, 255)
+                new OracleParameter(PARM_ALARMDATE, OracleType.DateTime),
+                new OracleParameter(PARM_ALARMVALUE, OracleType.VarChar, 255),
+                new OracleParameter(PARM_DESCRIPTION, OracleType.VarChar, 255),
+                new OracleParameter(PARM_ALARMDEVID, OracleType.Number, 19),
+                new OracleParameter(PARM_ALARMTYPEID, OracleType.Number, 19),
+                new OracleParameter(PARM_ACTIVE, OracleType.Int32),
+                new OracleParameter(PARM_ALARM_GRADE, OracleType.VarChar, 255),
+                new OracleParameter(PARM_LOG_TIME, OracleType.DateTime),
+                new OracleParameter(PARM_LOG_DESC, OracleType.VarChar, 255)
             };
             return parms;
         }
@@ -203,7 +203,7 @@ namespace CameraDb.oracle
                 use.Transaction = transaction;
                 // The value is bound as is. If ALARMDEVID is null, nothing is mapped to DBNull here,
                 // unlike the insert.
-                use.Parameters.Add(new OracleParameter(":ALARMDEVID", OracleType.Number)).Value = alarm.ALARMDEVID;
+                use.Parameters.Add(new OracleParameter(PARM_ALARMDEVID, OracleType.Number)).Value = alarm.ALARMDEVID;
                 use.ExecuteNonQuery();
             }
         }
