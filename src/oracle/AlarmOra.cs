@@ -198,13 +198,13 @@ namespace CameraDb.oracle
         private static void updateAlarm(Alarm alarm, OracleConnection conn, OracleTransaction transaction)
         {
             string strSQL = "update PG_ALARM set active = 0 where ALARMDEVID = :ALARMDEVID and active = 1";
-            using (OracleCommand use = new OracleCommand(strSQL, conn))
+            using (OracleCommand cmd = new OracleCommand(strSQL, conn))
             {
-                use.Transaction = transaction;
+                cmd.Transaction = transaction;
                 // The value is bound as is. If ALARMDEVID is null, nothing is mapped to DBNull here,
                 // unlike the insert.
-                use.Parameters.Add(new OracleParameter(PARM_ALARMDEVID, OracleType.Number)).Value = alarm.ALARMDEVID;
-                use.ExecuteNonQuery();
+                cmd.Parameters.Add(new OracleParameter(PARM_ALARMDEVID, OracleType.Number)).Value = alarm.ALARMDEVID;
+                cmd.ExecuteNonQuery();
             }
         }
     }
