@@ -18,12 +18,12 @@ namespace CameraDb.oracle
         {
             try
             {
-                string strWhere = "select * from PG_DEVICE where ASSETCODE=:ASSETCODE";
+                string strSQL = "select * from PG_DEVICE where ASSETCODE=:ASSETCODE";
                 OracleParameter parm = new OracleParameter(":ASSETCODE", OracleType.VarChar);
                 // A null code is bound as DBNull. Since "= NULL" matches no rows in SQL, the
                 // method then returns null.
                 parm.Value = (object)assetCode ?? DBNull.Value;
-                using (OracleDataReader reader = ExecuteReader(strWhere, parm))
+                using (OracleDataReader reader = ExecuteReader(strSQL, parm))
                 {
                     // Only the first row is used even when several devices share the code.
                     // Disposing the reader also closes its connection, through
@@ -49,11 +49,11 @@ namespace CameraDb.oracle
         {
             try
             {
-                string strWhere = "select * from PG_DEVICE where IP=:IP";
+                string strSQL = "select * from PG_DEVICE where IP=:IP";
                 OracleParameter parm = new OracleParameter(":IP", OracleType.VarChar);
                 // A null address becomes DBNull and therefore matches nothing.
                 parm.Value = (object)ip ?? DBNull.Value;
-                using (OracleDataReader reader = ExecuteReader(strWhere, parm))
+                using (OracleDataReader reader = ExecuteReader(strSQL, parm))
                 {
                     while (reader.Read())
                     {
@@ -87,7 +87,7 @@ namespace CameraDb.oracle
                 // rethrows it.
                 string position = _device.POSITION.Substring(0, 3);
                 // Concatenating the wildcards in SQL keeps the value bound as a parameter.
-                string strWhere = "select * from PG_DEVICE where partition = :PARTITION and devtype = :DEVTYPE and position like '%' || :POSITION || '%'";
+                string strSQL = "select * from PG_DEVICE where partition = :PARTITION and devtype = :DEVTYPE and position like '%' || :POSITION || '%'";
                 OracleParameter[] parms = new OracleParameter[3]
                 {
                     new OracleParameter(":PARTITION", OracleType.VarChar),
@@ -98,7 +98,7 @@ namespace CameraDb.oracle
                 parms[0].Value = (object)partision ?? DBNull.Value;
                 parms[1].Value = devType;
                 parms[2].Value = position;
-                using (OracleDataReader reader = ExecuteReader(strWhere, parms))
+                using (OracleDataReader reader = ExecuteReader(strSQL, parms))
                 {
                     while (reader.Read())
                     {
