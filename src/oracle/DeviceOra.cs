@@ -81,7 +81,7 @@ namespace CameraDb.oracle
         {
             try
             {
-                string partision = _device.PARTITION;
+                string partition = _device.PARTITION;
                 string devType = "普通荧光灯";
                 // Throws if POSITION is null or shorter than three characters. The catch below
                 // rethrows it.
@@ -95,7 +95,7 @@ namespace CameraDb.oracle
                     new OracleParameter(":POSITION", OracleType.VarChar)
                 };
                 // A null partition binds DBNull, which matches no rows.
-                parms[0].Value = (object)partision ?? DBNull.Value;
+                parms[0].Value = (object)partition ?? DBNull.Value;
                 parms[1].Value = devType;
                 parms[2].Value = position;
                 using (OracleDataReader reader = ExecuteReader(strSQL, parms))
