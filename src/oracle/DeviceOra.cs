@@ -88,7 +88,7 @@ namespace CameraDb.oracle
                 string position = _device.POSITION.Substring(0, 3);
                 // Concatenating the wildcards in SQL keeps the value bound as a parameter.
                 string strSQL = "select * from PG_DEVICE where partition = :PARTITION and devtype = :DEVTYPE and position like '%' || :POSITION || '%'";
-                OracleParameter[] parms = new OracleParameter[3]
+                OracleParameter[] parms = new OracleParameter[]
                 {
                     new OracleParameter(":PARTITION", OracleType.VarChar),
                     new OracleParameter(":DEVTYPE", OracleType.VarChar),
@@ -219,7 +219,7 @@ namespace CameraDb.oracle
         private Device GetDeviceByOracleDataReader(OracleDataReader rdr)
         {
             Device _device = new Device();
-            string[] colsName = new string[15]
+            string[] colsName = new string[]
             {
                 "ID",
                 "ACTIVE",
@@ -238,14 +238,13 @@ namespace CameraDb.oracle
                 "ROAD"
             };
             // The slot order in colsOrdinal follows colsName, and the switch cases below depend on
-            // that order. Adding a column means updating the array size, the names and a case
-            // together.
-            int[] colsOrdinal = new int[15];
+            // that order. Adding a column means adding its name and a case together.
+            int[] colsOrdinal = new int[colsName.Length];
             if (GetColumnsOrdinal(rdr, colsName, colsOrdinal) < 0)
             {
                 throw new Exception("Error");
             }
-            for (int i = 0; i < 15; i++)
+            for (int i = 0; i < colsOrdinal.Length; i++)
             {
                 // The less-than-zero check never fires with GetOrdinal, which throws on a missing
                 // column instead of returning -1.
