@@ -18,10 +18,7 @@ namespace CameraDb.model
         private String alarmValue;
         private String description;
         private long alarmDevId;
-        /// <summary>
-        /// Backs ALARMTYPEID despite its differing case.
-        /// </summary>
-        private long AlarmTypeId;
+        private long alarmTypeId;
         private long userId;
         private String alarmGrade;
         private DateTime logTime;
@@ -59,8 +56,8 @@ namespace CameraDb.model
         }
         public long ALARMTYPEID
         {
-            get { return AlarmTypeId; }
-            set { AlarmTypeId = value; }
+            get { return alarmTypeId; }
+            set { alarmTypeId = value; }
         }
         public long USERID
         {
